@@ -306,16 +306,16 @@ namespace GalvaDex
                 if (item == null || item.m_itemData == null || item.m_itemData.m_shared == null) continue;
 
                 string prefabAdi = obj.name;
-                int hesaplaniKategori = VarsayilanKategoriHesapla(prefabAdi, item.m_itemData);
+                int hesaplananKategori = VarsayilanKategoriHesapla(prefabAdi, item.m_itemData);
 
-                TamSozluk[prefabAdi] = hesaplaniKategori;
+                TamSozluk[prefabAdi] = hesaplananKategori;
                 // The m_name token is also mapped so that KategoriBul can match items without a
                 // drop prefab. When several prefabs share a token, the last one processed wins.
                 if (!string.IsNullOrEmpty(item.m_itemData.m_shared.m_name))
-                    TamSozluk[item.m_itemData.m_shared.m_name] = hesaplaniKategori;
+                    TamSozluk[item.m_itemData.m_shared.m_name] = hesaplananKategori;
 
                 // The file lists prefab names only. Token keys exist only in memory.
-                kategoriDagilimi[hesaplaniKategori].Add($"{prefabAdi} = {hesaplaniKategori}");
+                kategoriDagilimi[hesaplananKategori].Add($"{prefabAdi} = {hesaplananKategori}");
             }
 
             // The file is written only when it is missing, so user edits survive. Items added
@@ -375,8 +375,8 @@ namespace GalvaDex
 
             // Lookup order is prefab name, then the shared m_name token, then a fresh computation.
             // A file entry under either name overrides the default.
-            if (item.m_dropPrefab != null && TamSozluk.TryGetValue(item.m_dropPrefab.name, out int sonucUcgen))
-                return sonucUcgen;
+            if (item.m_dropPrefab != null && TamSozluk.TryGetValue(item.m_dropPrefab.name, out int sonucPrefab))
+                return sonucPrefab;
 
             if (!string.IsNullOrEmpty(item.m_shared.m_name) && TamSozluk.TryGetValue(item.m_shared.m_name, out int sonucIsim))
                 return sonucIsim;
@@ -391,10 +391,10 @@ namespace GalvaDex
             // Rules are checked in order and the first match wins, so reordering the blocks moves
             // items between chests. Most checks are substring tests.
             string nameLower = (prefabAdi ?? "").ToLowerInvariant();
-            string sanitizedNameLower = (item.m_shared.m_name ?? "").ToLowerInvariant();
+            string sharedNameLower = (item.m_shared.m_name ?? "").ToLowerInvariant();
             // The space keeps a pattern from matching across the join of the two names, since no
             // pattern contains a space.
-            string combined = nameLower + " " + sanitizedNameLower;
+            string combined = nameLower + " " + sharedNameLower;
             ItemDrop.ItemData.ItemType type = item.m_shared.m_itemType;
 
             // Trophies are checked first so that a trophy name containing "fish" or "meat" never
@@ -407,7 +407,7 @@ namespace GalvaDex
                 combined.Contains("withered_bone") || combined.Contains("cryptkey") || combined.Contains("crypt_key") || combined.Contains("wishbone") || 
                 combined.Contains("totem") || combined.Contains("dvergrkey") || combined.Contains("dvergr_key") || combined.Contains("bellfragment") || 
                 combined.Contains("bell_fragment") || combined.Contains("hardantler") || combined.Contains("hard_antler") || combined.Contains("dragonegg") || 
-                combined.Contains("dragon_egg") || combined.Contains("softtissue") || combined.Contains("soft_tissue") || sanitizedNameLower == "$item_eitr" || 
+                combined.Contains("dragon_egg") || combined.Contains("softtissue") || combined.Contains("soft_tissue") || sharedNameLower == "$item_eitr" || 
                 nameLower == "eitr" || combined.Contains("dvergrneedle") || combined.Contains("mechanicalspring") || combined.Contains("celestialfeather") || 
                 nameLower == "bell" || combined.Contains("faderdrop") || combined.Contains("faderember") || combined.Contains("queendrop") || 
                 combined.Contains("yagluthdrop") || combined.Contains("frozenkingdrop") || combined.Contains("bloodgoldkey") || nameLower == "wisp" || 
@@ -467,9 +467,9 @@ namespace GalvaDex
             // Metals use exact equality because a substring test would catch ore names. For
             // example, "CopperOre" gives "copperore", which is not "copper", so it falls through
             // to the "ore" check and goes to 2.
-            if (sanitizedNameLower == "$item_coal" || sanitizedNameLower == "$item_copper" || sanitizedNameLower == "$item_tin" || 
-                sanitizedNameLower == "$item_bronze" || sanitizedNameLower == "$item_iron" || sanitizedNameLower == "$item_silver" || 
-                sanitizedNameLower == "$item_blackmetal" || sanitizedNameLower == "$item_flametal" || nameLower == "coal" || 
+            if (sharedNameLower == "$item_coal" || sharedNameLower == "$item_copper" || sharedNameLower == "$item_tin" || 
+                sharedNameLower == "$item_bronze" || sharedNameLower == "$item_iron" || sharedNameLower == "$item_silver" || 
+                sharedNameLower == "$item_blackmetal" || sharedNameLower == "$item_flametal" || nameLower == "coal" || 
                 nameLower == "copper" || nameLower == "tin" || nameLower == "bronze" || nameLower == "iron" || nameLower == "silver" || 
                 nameLower == "blackmetal" || nameLower == "flametal" || nameLower == "flametalnew" || combined.Contains("memorialcoal")) return 3;
 
