@@ -348,8 +348,7 @@ namespace GalvaDex
         public static void DosyadanYukle()
         {
             if (!File.Exists(DosyaYolu)) return;
-            string[] satirlar = File.ReadAllLines(DosyaYolu, Encoding.UTF8);
-            foreach (string satir in satirlar)
+            foreach (string satir in File.ReadAllLines(DosyaYolu, Encoding.UTF8))
             {
                 string temizSatir = satir.Trim();
                 // Lines starting with '#' are skipped, which covers the "### name ###" section
