@@ -11,7 +11,7 @@ namespace GalvaDex.Tests
     public class EsyaTestleri
     {
         [Fact]
-        public void J7_EsyaTablosuKurulurEksikDosyaYazilirVarOlanUstuneSerilir()
+        public void EsyaTablosuKurulurEksikDosyaYazilirVarOlanUstuneSerilir()
         {
             File.Delete(ListeYolu);
             Oyun.Veritabani.gameObject.SendMessage("Awake");
@@ -38,7 +38,7 @@ namespace GalvaDex.Tests
         }
 
         [Fact]
-        public void J8_YenileDugmesiDosyayiOkurVeMesajVerir()
+        public void YenileDugmesiDosyayiOkurVeMesajVerir()
         {
             File.WriteAllText(ListeYolu, "Coins = 1\n");
             MenuyuAc("Core Ayarlari");
@@ -57,7 +57,7 @@ namespace GalvaDex.Tests
         }
 
         [Fact]
-        public void J9_EsyalarKategoriAdlariylaYazilir()
+        public void EsyalarKategoriAdlariylaYazilir()
         {
             Assert.Contains("TrophyDeer: 12 - Yaratik Kafalari (Trophy)", Yakala(Oyun.EsyalariYaz));
             Assert.Equal("Atanmamis (L ile Sec)", KategoriAdi(16));

@@ -15,7 +15,7 @@ namespace GalvaDex.Tests
         private static readonly string[] OyunSerbest = { "player moves", "camera turns", "Cursor: Locked, visible False" };
 
         [Fact]
-        public void J1_YuklenenEklentiMenuTusunuBaglarVeYamalariUygular()
+        public void YuklenenEklentiMenuTusunuBaglarVeYamalariUygular()
         {
             Ornek.Oyun oyun = Oyuncu.Oyun;
             string cfg = Path.Combine(Paths.ConfigPath, "com.dorvovik.core.cfg");
@@ -34,7 +34,7 @@ namespace GalvaDex.Tests
         }
 
         [Fact]
-        public void J2_AyarlarModulununSekmesindeKayitSirasiylaGorunur()
+        public void AyarlarModulununSekmesindeKayitSirasiylaGorunur()
         {
             ConfigFile dosya = new ConfigFile(Path.Combine(Paths.ConfigPath, "ikinci.cfg"));
             ConfigEntry<bool> acik = dosya.Bind("Genel", "Acik", false, "");
@@ -51,7 +51,7 @@ namespace GalvaDex.Tests
         }
 
         [Fact]
-        public void J3_MenuTusuPencereyiAcipKapatirKapatTusBeklemesiniBirakir()
+        public void MenuTusuPencereyiAcipKapatirKapatTusBeklemesiniBirakir()
         {
             MenuyuAc("Ornek Modul");
             Assert.Contains("KAPAT", Metinler);
@@ -68,7 +68,7 @@ namespace GalvaDex.Tests
         }
 
         [Fact]
-        public void J4_SekmeToggleVeSurgulerDegeriConfigUzerindenDegistirir()
+        public void SekmeToggleVeSurgulerDegeriConfigUzerindenDegistirir()
         {
             MenuyuAc("Core Ayarlari");
             Assert.DoesNotContain("Hiz", Metinler);
@@ -89,7 +89,7 @@ namespace GalvaDex.Tests
         }
 
         [Fact]
-        public void J5_TusAtamaSonrakiTusuBaglarFareTiklamasiniDegil()
+        public void TusAtamaSonrakiTusuBaglarFareTiklamasiniDegil()
         {
             MenuyuAc("Ornek Modul");
             Tikla("Pencere Tusu", "Button");
@@ -123,7 +123,7 @@ namespace GalvaDex.Tests
         }
 
         [Fact]
-        public void J6_AcikPencereImleciKarakteriVeKamerayiDondurur()
+        public void AcikPencereImleciKarakteriVeKamerayiDondurur()
         {
             MenuyuKapat();
             Assert.Equal(OyunSerbest, Kare());
